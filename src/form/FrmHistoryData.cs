@@ -141,7 +141,7 @@ namespace cn.edu.allarel.obvavel.iot.form
 
                     }
                 }
-
+                frmMain.sQLDown.insertFrame(tmp0);
             }
             catch
             {
@@ -177,8 +177,8 @@ namespace cn.edu.allarel.obvavel.iot.form
                 if (D.Rows.Count == 0)
                     ComboBoxSearchIMSI.Items.Remove(ID);
 
-                // rowCountSum is reloaded as the total row count of the database.
-                rowCountSum = frmMain.sQLUp.count();                                  // 更新计数
+                // rowCountSum is reloaded as the row count of dt, the rows now browsed.
+                rowCountSum = dt.Rows.Count;                                  // 更新计数
                 updateDLibText();
             }
 

@@ -157,9 +157,9 @@ namespace cn.edu.allarel.obvavel.iot.form
                                         // The name list and the field list are appended together,
                                         // so index i in both refers to the same command.
                                         g_ListCommands.Add(n3.Name);
-                                        // The "command" field is put first, so each command frame
+                                        // The "cmd" field is put first, so each command frame
                                         // starts with it when its fields are found in frame1.
-                                        g_ListCommandsField.Add("command," + n3.InnerText);
+                                        g_ListCommandsField.Add("cmd," + n3.InnerText);
                                     }
                                 }
                                 else if (n2.Name == "frames")
@@ -267,7 +267,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                 for (int i = 0; i < g_ListCommands.Count(); i++)
                 {
                     f = new FrameData();
-                    // The list has the form "command,field1,field2". A name with no match in
+                    // The list has the form "cmd,field1,field2". A name with no match in
                     // frame1 is left out of the frame.
                     val = Regex.Split(g_ListCommandsField[i].ToString(), ",", RegexOptions.IgnoreCase);
                     for (int k = 0; k < val.Count(); k++)

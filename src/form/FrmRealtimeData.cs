@@ -66,7 +66,7 @@ namespace cn.edu.allarel.obvavel.iot.form
         public FrmRealtimeData(FrmMain frmMain) : this()
         {
             this.frmMain = frmMain;
-            // Captured on the thread that creates the form, and IoT_recv posts panel rebuilds to
+            // Captured on the thread that creates the form, and IoT_recv sends panel rebuilds to
             // it. It is null when the form is built on a thread without a context, and rebuilds
             // are then skipped.
             m_SyncContext = SynchronizationContext.Current;
@@ -134,6 +134,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             }   
             
             frmMain.SetToolStripUserOperText("工作状态：运行");
+            timer_FrmRealTimeData_1S.Start();
 
             // Removing before adding keeps a single subscription if Load runs again.
             hciCom.DataReceivedEvent -= new HCICom.DataReceived(IoT_recv);
@@ -331,7 +332,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                         {
                             try
                             {
-                                m_SyncContext.Post(createLabel, tmpFrmStruct);
+                                m_SyncContext.Send(createLabel, tmpFrmStruct);
                             }
                             catch (Exception)
                             {
@@ -430,7 +431,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                                     }
                                 }
                                 if (curModuleCon == 0) errSize = errSize + 1;
-                                if(errSize == 1) {
+                                if(errSize == 0) {
                                     // insertFrame returns -1 on failure. Otherwise maxNum becomes
                                     // the value of the "recv" notice sent to clients.
                                     int maxNum = frmMain.sQLUp.insertFrame(tmpFrmStruct);
@@ -460,6 +461,8 @@ namespace cn.edu.allarel.obvavel.iot.form
 
                                     TextReAsk.Refresh();
                                     TextReAsk.Text = result2;
+
+                                    new cn.edu.allarel.obvavel.iot.state.myState().Deealjson(tmpFrmStruct);
                                 }
                             }
 
@@ -645,6 +648,7 @@ namespace cn.edu.allarel.obvavel.iot.form
 
             try
             {
+                SetTaskAtFixedTime();
 
                 // replyTime is -1 when idle and 30 right after a parsed frame. On reaching 0 it is
                 // forced back to -1, so the "cannot reply" notice shows once per window.
