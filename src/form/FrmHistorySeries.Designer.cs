@@ -15,14 +15,9 @@ namespace cn.edu.allarel.obvavel.iot.form
 
         private void InitializeComponent()
         {
-            System.Windows.Forms.DataVisualization.Charting.ChartArea chartArea1 = new System.Windows.Forms.DataVisualization.Charting.ChartArea();
-            System.Windows.Forms.DataVisualization.Charting.Legend legend1 = new System.Windows.Forms.DataVisualization.Charting.Legend();
-            System.Windows.Forms.DataVisualization.Charting.Series series1 = new System.Windows.Forms.DataVisualization.Charting.Series();
-            System.Windows.Forms.DataVisualization.Charting.Series series2 = new System.Windows.Forms.DataVisualization.Charting.Series();
             this.LabelIMSI = new System.Windows.Forms.Label();
             this.ComboBoxIMSI = new System.Windows.Forms.ComboBox();
-            this.ChartHistory = new System.Windows.Forms.DataVisualization.Charting.Chart();
-            ((System.ComponentModel.ISupportInitialize)(this.ChartHistory)).BeginInit();
+            this.ChartHistory = new ZedGraph.ZedGraphControl();
             this.SuspendLayout();
             // 
             // LabelIMSI
@@ -45,24 +40,8 @@ namespace cn.edu.allarel.obvavel.iot.form
             // 
             // ChartHistory
             // 
-            chartArea1.Name = "ChartArea1";
-            this.ChartHistory.ChartAreas.Add(chartArea1);
-            legend1.Name = "Legend1";
-            this.ChartHistory.Legends.Add(legend1);
             this.ChartHistory.Location = new System.Drawing.Point(0, 45);
             this.ChartHistory.Name = "ChartHistory";
-            series1.ChartArea = "ChartArea1";
-            series1.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series1.Legend = "Legend1";
-            series1.LegendText = "芯片温度(℃)";
-            series1.Name = "mcuTemp";
-            series2.ChartArea = "ChartArea1";
-            series2.ChartType = System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Line;
-            series2.Legend = "Legend1";
-            series2.LegendText = "信号强度";
-            series2.Name = "signalPower";
-            this.ChartHistory.Series.Add(series1);
-            this.ChartHistory.Series.Add(series2);
             this.ChartHistory.Size = new System.Drawing.Size(960, 370);
             this.ChartHistory.TabIndex = 2;
             // 
@@ -83,7 +62,6 @@ namespace cn.edu.allarel.obvavel.iot.form
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "金葫芦IoT:历史曲线";
             this.Load += new System.EventHandler(this.FrmHistorySeries_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.ChartHistory)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -91,6 +69,6 @@ namespace cn.edu.allarel.obvavel.iot.form
 
         private System.Windows.Forms.Label LabelIMSI;
         private System.Windows.Forms.ComboBox ComboBoxIMSI;
-        private System.Windows.Forms.DataVisualization.Charting.Chart ChartHistory;
+        private ZedGraph.ZedGraphControl ChartHistory;
     }
 }

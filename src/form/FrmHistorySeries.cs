@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
+using ZedGraph;
 
 namespace cn.edu.allarel.obvavel.iot.form
 {
@@ -39,21 +41,30 @@ namespace cn.edu.allarel.obvavel.iot.form
         /// Draws the rows' mcuTemp in degrees (253 shows as 25.3) and signalPower against their
         /// currentTime. Rows without a number are left out.
         /// </summary>
-        public static void fillChart(Chart chart, DataTable dt)
+        public static void fillChart(ZedGraphControl chart, DataTable dt)
         {
-            Series temp = chart.Series["mcuTemp"];
-            Series power = chart.Series["signalPower"];
-            temp.Points.Clear();
-            power.Points.Clear();
+            GraphPane pane = chart.GraphPane;
+            PointPairList temp = new PointPairList(), power = new PointPairList();
+            List<string> times = new List<string>();
             double t, p;
             foreach (DataRow row in dt.Rows)
             {
-                string time = row["currentTime"].ToString();
+                times.Add(row["currentTime"].ToString());
                 if (double.TryParse(row["mcuTemp"].ToString(), out t))
-                    temp.Points.AddXY(time, t / 10);
+                    temp.Add(times.Count, t / 10);
                 if (double.TryParse(row["signalPower"].ToString(), out p))
-                    power.Points.AddXY(time, p);
+                    power.Add(times.Count, p);
             }
+            pane.CurveList.Clear();
+            pane.AddCurve("芯片温度(℃)", temp, Color.Red, SymbolType.Circle);
+            pane.AddCurve("信号强度", power, Color.Blue, SymbolType.Square);
+            pane.Title.IsVisible = false;
+            pane.XAxis.Title.Text = "发送时间";
+            pane.YAxis.Title.Text = "芯片温度(℃) / 信号强度";
+            pane.XAxis.Type = AxisType.Text;
+            pane.XAxis.Scale.TextLabels = times.ToArray();
+            chart.AxisChange();
+            chart.Invalidate();
         }
     }
 }

@@ -19,11 +19,13 @@ namespace cn.edu.allarel.obvavel.iot.util
         public delegate void DataReceived();
 
         /// <summary>
-        /// Raised on the reader thread once a message is queued.
+        /// Raised once a message is queued, on the thread that called Init (the UI thread) while
+        /// the reader thread waits: Windows Forms under Mono draws from one thread only.
         /// </summary>
         public event DataReceived DataReceivedEvent;
 
         private NetworkStream stream;
+        private SynchronizationContext ui;
         private Queue<KeyValuePair<string, byte[]>> received = new Queue<KeyValuePair<string, byte[]>>();
 
         /// <summary>
@@ -40,6 +42,7 @@ namespace cn.edu.allarel.obvavel.iot.util
                     if (Send(item, new byte[0]) != 0)
                         return 1;
                 }
+                ui = SynchronizationContext.Current ?? new SynchronizationContext();
                 new Thread(readLoop) { IsBackground = true }.Start();
                 return 0;
             }
@@ -59,7 +62,7 @@ namespace cn.edu.allarel.obvavel.iot.util
                     byte[] buf = readBytes(head[15] << 8 | head[16]);
                     lock (received)
                         received.Enqueue(new KeyValuePair<string, byte[]>(Encoding.ASCII.GetString(head, 0, 15), buf));
-                    DataReceivedEvent?.Invoke();
+                    ui.Send(_ => DataReceivedEvent?.Invoke(), null);
                 }
             }
             catch (Exception)
