@@ -30,6 +30,7 @@ namespace cn.edu.allarel.obvavel.iot.form
         private void BtnSave_Click(object sender, EventArgs e)
         {
             GridDevice.EndEdit();
+            BindingContext[dt].EndCurrentEdit();
             foreach (DataRow row in dt.Rows)
             {
                 if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Modified)

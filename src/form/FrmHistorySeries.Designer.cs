@@ -40,9 +40,8 @@ namespace cn.edu.allarel.obvavel.iot.form
             // 
             // ChartHistory
             // 
-            this.ChartHistory.Location = new System.Drawing.Point(0, 45);
+            this.ChartHistory.Dock = System.Windows.Forms.DockStyle.Fill;
             this.ChartHistory.Name = "ChartHistory";
-            this.ChartHistory.Size = new System.Drawing.Size(960, 370);
             this.ChartHistory.TabIndex = 2;
             // 
             // FrmHistorySeries
@@ -58,6 +57,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "FrmHistorySeries";
+            this.Padding = new System.Windows.Forms.Padding(0, 45, 0, 0);
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "金葫芦IoT:历史曲线";

@@ -38,7 +38,7 @@ namespace myControl
             base.OnPaint(e);
             Graphics g = e.Graphics;
             g.Clear(BackGroundColor);
-            int top = 20, bottom = Height - 30, x = Width / 2 - 6;
+            int top = 30, bottom = Height - 30, x = Width / 2 - 6;
             float span = MaxValue - MinValue;
             if (span <= 0 || bottom <= top)
                 return;

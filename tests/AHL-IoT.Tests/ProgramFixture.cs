@@ -117,8 +117,8 @@ namespace AHL_IoT.Tests
         private byte[] read(int n)
         {
             byte[] buf = new byte[n];
-            for (int got = 0; got < n; )
-                got += platform.Read(buf, got, n - got);
+            for (int got = 0, r; got < n; got += r)
+                Assert.NotEqual(0, r = platform.Read(buf, got, n - got));
             return buf;
         }
 

@@ -171,10 +171,11 @@ namespace AHL_IoT.Tests
             FrmDeviceConfig config = open<FrmDeviceConfig>("mnuProBasePara_Click", "frmDeviceConfig");
             Assert.True(program.Ui(() => config.Visible));
             DataTable grid = ProgramFixture.Get<DataTable>(config, "dt");
+            DataGridView view = ProgramFixture.Get<DataGridView>(config, "GridDevice");
 
             program.Ui(() =>
             {
-                grid.Rows[0]["sendInterval"] = "15";
+                view.Rows[0].Cells["sendInterval"].Value = "15";
                 grid.Rows[1].Delete();
                 DataRow added = grid.NewRow();
                 added["IMSI"] = "460040000000003";
