@@ -463,6 +463,8 @@ namespace cn.edu.allarel.obvavel.iot.form
                                     TextReAsk.Text = result2;
 
                                     new cn.edu.allarel.obvavel.iot.state.myState().Deealjson(tmpFrmStruct);
+
+                                    SetTaskAtFixedTime();
                                 }
                             }
 
@@ -648,7 +650,6 @@ namespace cn.edu.allarel.obvavel.iot.form
 
             try
             {
-                SetTaskAtFixedTime();
 
                 // replyTime is -1 when idle and 30 right after a parsed frame. On reaching 0 it is
                 // forced back to -1, so the "cannot reply" notice shows once per window.

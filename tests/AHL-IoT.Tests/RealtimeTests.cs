@@ -163,6 +163,7 @@ namespace AHL_IoT.Tests
         {
             string table = "Up_" + DateTime.Now.ToString("yyyyMMdd");
             main.sQLUp.ExecuteNonQuery("drop table if exists " + table);
+            program.SendToProgram(ProgramFixture.Imsi1, program.Frame(ProgramFixture.Imsi1).structToByte());
             System.Threading.Thread.Sleep(1500);
             int tables = main.sQLUp.ExecuteQueryReturnDT("select * from information_schema.tables where table_name = '" + table + "'").Rows.Count;
             Assert.Equal(DateTime.Now.Day % 10 == 0 ? 1 : 0, tables);
