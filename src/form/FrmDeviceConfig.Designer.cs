@@ -15,9 +15,12 @@ namespace cn.edu.allarel.obvavel.iot.form
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.GridDevice = new System.Windows.Forms.DataGridView();
+            this.BindingSourceDevice = new System.Windows.Forms.BindingSource(this.components);
             this.BtnSave = new System.Windows.Forms.Button();
             ((System.ComponentModel.ISupportInitialize)(this.GridDevice)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BindingSourceDevice)).BeginInit();
             this.SuspendLayout();
             // 
             // GridDevice
@@ -27,6 +30,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             this.GridDevice.Name = "GridDevice";
             this.GridDevice.Size = new System.Drawing.Size(968, 360);
             this.GridDevice.TabIndex = 0;
+            this.GridDevice.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.GridDevice_CellClick);
             // 
             // BtnSave
             // 
@@ -56,11 +60,13 @@ namespace cn.edu.allarel.obvavel.iot.form
             this.Text = "金葫芦IoT:基本参数";
             this.Load += new System.EventHandler(this.FrmDeviceConfig_Load);
             ((System.ComponentModel.ISupportInitialize)(this.GridDevice)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.BindingSourceDevice)).EndInit();
             this.ResumeLayout(false);
 
         }
 
         private System.Windows.Forms.DataGridView GridDevice;
         private System.Windows.Forms.Button BtnSave;
+        private System.Windows.Forms.BindingSource BindingSourceDevice;
     }
 }

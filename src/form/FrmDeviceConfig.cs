@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using cn.edu.allarel.obvavel.iot.data;
 
@@ -7,7 +8,8 @@ namespace cn.edu.allarel.obvavel.iot.form
 {
     /// <summary>
     /// 基本参数: the Device table (the frame0 fields of AHL.xml) in an editable grid. Save writes
-    /// the added, changed and deleted rows back; a changed row is stored anew under a new ID.
+    /// the added, changed and deleted rows back; a changed row is stored anew under a new ID, and
+    /// an added row left empty is not stored.
     /// </summary>
     public partial class FrmDeviceConfig : Form
     {
@@ -23,16 +25,19 @@ namespace cn.edu.allarel.obvavel.iot.form
         private void FrmDeviceConfig_Load(object sender, EventArgs e)
         {
             dt = frmMain.sQLDevice.select();
-            GridDevice.DataSource = dt;
+            BindingSourceDevice.DataSource = dt;
+            GridDevice.DataSource = BindingSourceDevice;
             GridDevice.Columns["ID"].ReadOnly = true;
         }
 
         private void BtnSave_Click(object sender, EventArgs e)
         {
             GridDevice.EndEdit();
-            BindingContext[dt].EndCurrentEdit();
+            BindingSourceDevice.EndEdit();
             foreach (DataRow row in dt.Rows)
             {
+                if (row.RowState == DataRowState.Added && row.ItemArray.All(v => v.ToString() == ""))
+                    continue;
                 if (row.RowState == DataRowState.Deleted || row.RowState == DataRowState.Modified)
                     frmMain.sQLDevice.deleteRow(Convert.ToInt32(row["ID", DataRowVersion.Original]));
                 if (row.RowState == DataRowState.Added || row.RowState == DataRowState.Modified)
@@ -48,6 +53,16 @@ namespace cn.edu.allarel.obvavel.iot.form
             }
             FrmDeviceConfig_Load(sender, e);
             frmMain.SetToolStripUserOperText("运行状态: 基本参数已保存");
+        }
+
+        /// <summary>
+        /// Keeps the clicked column current. Under Mono a click on the empty row adds rows and
+        /// leaves the first column (ID, read-only) current, so typed text would be lost.
+        /// </summary>
+        private void GridDevice_CellClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
+                GridDevice.CurrentCell = GridDevice[e.ColumnIndex, GridDevice.CurrentCell.RowIndex];
         }
     }
 }
