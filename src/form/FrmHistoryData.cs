@@ -172,10 +172,14 @@ namespace cn.edu.allarel.obvavel.iot.form
                 {
                     rowCount--;
                 }
-                // Once no rows are left for this IMSI, its entry is taken out of the filter list.
+                // Once no rows are left for this IMSI, its entry is taken out of the filter list,
+                // with the filter handler off: Mono raises SelectedIndexChanged on removing the
+                // selected item, and Windows does not.
                 DataTable D = frmMain.sQLUp.selectNeed("IMSI", ID);
+                ComboBoxSearchIMSI.SelectedIndexChanged -= new EventHandler(ComboBoxSearchIMSISelectedIndexChanged);
                 if (D.Rows.Count == 0)
                     ComboBoxSearchIMSI.Items.Remove(ID);
+                ComboBoxSearchIMSI.SelectedIndexChanged += new EventHandler(ComboBoxSearchIMSISelectedIndexChanged);
 
                 // rowCountSum is reloaded as the row count of dt, the rows now browsed.
                 rowCountSum = dt.Rows.Count;                                  // 更新计数
