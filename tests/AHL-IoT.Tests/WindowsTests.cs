@@ -96,6 +96,11 @@ namespace AHL_IoT.Tests
             Assert.Equal("21.1@1", this.history(history, "BtnDeleteOne_Click"));
             Assert.Equal("21.1@1", this.history(history, "BtnNext_Click"));
             Assert.Equal(new[] { "211", "212", "214" }, main.sQLUp.select().Rows.Cast<DataRow>().Select(r => r["mcuTemp"]));
+
+            this.history(history, "BtnDeleteOne_Click");
+            Assert.Equal(new object[] { "ALL", ProgramFixture.Imsi2 }, program.Ui(() => imsi.Items.Cast<object>().ToArray()));
+            program.Ui(() => imsi.SelectedItem = ProgramFixture.Imsi2);
+            Assert.Equal("21.2@1", this.history(history, "BtnPre_Click"));
         }
 
         [Fact]
@@ -181,6 +186,7 @@ namespace AHL_IoT.Tests
                 added["IMSI"] = "460040000000003";
                 added["sendInterval"] = "30";
                 grid.Rows.Add(added);
+                grid.Rows.Add(grid.NewRow());
             });
             program.Click(config, "BtnSave_Click");
 
