@@ -25,12 +25,12 @@ namespace cn.edu.allarel.obvavel.iot.form
             // 
             // GridDevice
             // 
+            this.GridDevice.AllowUserToAddRows = false;
             this.GridDevice.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.GridDevice.Location = new System.Drawing.Point(0, 0);
             this.GridDevice.Name = "GridDevice";
             this.GridDevice.Size = new System.Drawing.Size(968, 360);
             this.GridDevice.TabIndex = 0;
-            this.GridDevice.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.GridDevice_CellClick);
             // 
             // BtnSave
             // 

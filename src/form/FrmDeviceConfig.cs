@@ -8,8 +8,8 @@ namespace cn.edu.allarel.obvavel.iot.form
 {
     /// <summary>
     /// 基本参数: the Device table (the frame0 fields of AHL.xml) in an editable grid. Save writes
-    /// the added, changed and deleted rows back; a changed row is stored anew under a new ID, and
-    /// an added row left empty is not stored.
+    /// the added, changed and deleted rows back; a changed row is stored anew under a new ID. The
+    /// grid ends in an empty row of the table for adding one; an added row left empty is not stored.
     /// </summary>
     public partial class FrmDeviceConfig : Form
     {
@@ -25,6 +25,7 @@ namespace cn.edu.allarel.obvavel.iot.form
         private void FrmDeviceConfig_Load(object sender, EventArgs e)
         {
             dt = frmMain.sQLDevice.select();
+            dt.Rows.Add(dt.NewRow());
             BindingSourceDevice.DataSource = dt;
             GridDevice.DataSource = BindingSourceDevice;
             GridDevice.Columns["ID"].ReadOnly = true;
@@ -52,17 +53,8 @@ namespace cn.edu.allarel.obvavel.iot.form
                 }
             }
             FrmDeviceConfig_Load(sender, e);
+            GridDevice.Focus();
             frmMain.SetToolStripUserOperText("运行状态: 基本参数已保存");
-        }
-
-        /// <summary>
-        /// Keeps the clicked column current. Under Mono a click on the empty row adds rows and
-        /// leaves the first column (ID, read-only) current, so typed text would be lost.
-        /// </summary>
-        private void GridDevice_CellClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
-                GridDevice.CurrentCell = GridDevice[e.ColumnIndex, GridDevice.CurrentCell.RowIndex];
         }
     }
 }

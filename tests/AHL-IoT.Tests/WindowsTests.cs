@@ -182,15 +182,16 @@ namespace AHL_IoT.Tests
             {
                 view.Rows[0].Cells["sendInterval"].Value = "15";
                 grid.Rows[1].Delete();
-                DataRow added = grid.NewRow();
-                added["IMSI"] = "460040000000003";
-                added["sendInterval"] = "30";
-                grid.Rows.Add(added);
-                grid.Rows.Add(grid.NewRow());
+                DataGridViewRow empty = view.Rows[view.Rows.Count - 1];
+                empty.Cells["IMSI"].Value = "460040000000003";
+                empty.Cells["sendInterval"].Value = "30";
             });
-            program.Click(config, "BtnSave_Click");
-
-            Assert.Equal(new[] { "460040000000001=15", "460040000000003=30" }, main.sQLDevice.select().Rows.Cast<DataRow>().Select(r => r["IMSI"] + "=" + r["sendInterval"]).OrderBy(s => s));
+            // The second save finds only the empty row that the reload put back.
+            foreach (int save in new[] { 1, 2 })
+            {
+                program.Click(config, "BtnSave_Click");
+                Assert.Equal(new[] { "460040000000001=15", "460040000000003=30" }, main.sQLDevice.select().Rows.Cast<DataRow>().Select(r => r["IMSI"] + "=" + r["sendInterval"]).OrderBy(s => s));
+            }
         }
     }
 }
