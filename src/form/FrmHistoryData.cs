@@ -62,7 +62,9 @@ namespace cn.edu.allarel.obvavel.iot.form
 
         private void BtnNewFrm_Click(object sender, EventArgs e)
         {
-            string txt_search = ComboBoxSearchIMSI.SelectedItem.ToString();
+            // The list has no selected item once the database is cleared or the selected IMSI's
+            // last frame is deleted, and that is read as "ALL".
+            string txt_search = ComboBoxSearchIMSI.SelectedItem == null ? "ALL" : ComboBoxSearchIMSI.SelectedItem.ToString();
             if (txt_search == "ALL")
                 dt = frmMain.sQLUp.select();
             else
@@ -97,10 +99,12 @@ namespace cn.edu.allarel.obvavel.iot.form
             string tmp;
             string deviceId = "";       // 当前设备IMSI”区分不同设备“
 
-            tmp = dLibTextbox[0].Text.ToString();
-            FrameData tmp0 = frmMain.g_commandsFrame[tmp];
             try
             {
+                // With no frame shown, the boxes are missing or empty, and this fails like bad
+                // text below.
+                tmp = dLibTextbox[0].Text.ToString();
+                FrameData tmp0 = frmMain.g_commandsFrame[tmp];
 
                 for (int i = 0; i < tmp0.Parameter.Count; i++)
                 {
@@ -244,6 +248,8 @@ namespace cn.edu.allarel.obvavel.iot.form
         {
             FrameData tmp    = (FrameData)frame1;
 
+            // The rows of the previous layout are taken out first.
+            FlowPanelHistory.Controls.Clear();
             if (tmp.Parameter.Count > 0)        // Have Datas need to display
             {
                 dLibTextbox = new TextBox[tmp.Parameter.Count];
@@ -417,16 +423,16 @@ namespace cn.edu.allarel.obvavel.iot.form
                         dLibTextbox[i].Text = cdata.Parameter[i].value;
                     }
                 }
-                // The ordinal suffix comes from the last digit of rowCount alone.
-                if (rowCount % 10 == 1)
+                // The ordinal suffix comes from the last digit of rowCount, and 11 to 13 take "th".
+                if (rowCount % 10 == 1 && rowCount % 100 != 11)
                 {
                     frmMain.SetToolStripUserOperText("This is the " + rowCount.ToString() + "st frame." + rowCountSum.ToString() + " frames in all.");
                 }
-                else if (rowCount % 10 == 2)
+                else if (rowCount % 10 == 2 && rowCount % 100 != 12)
                 {
                     frmMain.SetToolStripUserOperText("This is the " + rowCount.ToString() + "nd frame." + rowCountSum.ToString() + " frames in all.");
                 }
-                else if (rowCount % 10 == 3)
+                else if (rowCount % 10 == 3 && rowCount % 100 != 13)
                 {
                     frmMain.SetToolStripUserOperText("This is the " + rowCount.ToString() + "rd frame." + rowCountSum.ToString() + " frames in all.");
                 }

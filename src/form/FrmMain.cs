@@ -82,7 +82,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             
             realFrm = new FrmRealtimeData();
             // The tick handler calls this delegate every second. It is bound to realFrm, the
-            // instance created here.
+            // instance created here, until mnuRealTimeData_Click binds it to the window it shows.
             refreshTest += new refresh(realFrm.refreshControl);
         }
 
@@ -379,6 +379,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 frmRealtimeData = new FrmRealtimeData(this);
                 frmRealtimeData.MdiParent = this;
+                refreshTest = new refresh(frmRealtimeData.refreshControl);
                 frmRealtimeData.Show();
             }
         }
@@ -474,6 +475,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                 {
                     //3.如果不存在就创建
                     hkml = Registry.CurrentUser.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
+                    hkml.SetValue(name, path);
                 }
                 else
                 {
@@ -486,6 +488,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                         hkml.SetValue(name, path);
                     }
                 }
+                hkml.Close();
             }
         }
 

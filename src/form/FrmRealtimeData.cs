@@ -623,7 +623,8 @@ namespace cn.edu.allarel.obvavel.iot.form
         private void timer_FrmRealtimeData_1S_Tick(object sender, EventArgs e)
         {
             //超过一定时间【30S】的再不理会
-            for (int i = 0; i < activedIMSI.Count; i++)
+            // Walked from the end, so removing an expired IMSI skips none of the others.
+            for (int i = activedIMSI.Count - 1; i >= 0; i--)
             {
                 // A pending frame from UE_reSend goes out only on a tick where its IMSI is still
                 // in activedIMSI, that is, within MaxTime seconds of that terminal's last frame.

@@ -218,14 +218,15 @@ namespace cn.edu.allarel.obvavel.iot.state
                 
                 // The first call is seeded to exactly one interval ago, so the first alert is
                 // always mailed.
-                if (lastsendmailtime=="") lastsendmailtime = DateTime.Now.AddHours(0-mailinterval).ToString("MMddHHmm");
-                // Stamps are MMddHHmm read as integers, so later times compare larger. With an
-                // interval of 1, a mail at 14:30 blocks further mail until 15:30.
-                if ((int.Parse(lastsendmailtime)) <=int.Parse(DateTime.Now.AddHours(0-mailinterval).ToString("MMddHHmm")))
+                if (lastsendmailtime=="") lastsendmailtime = DateTime.Now.AddHours(0-mailinterval).ToString("yyyyMMddHHmm");
+                // Stamps are yyyyMMddHHmm read as integers, so later times compare larger, across
+                // a new year too. With an interval of 1, a mail at 14:30 blocks further mail until
+                // 15:30.
+                if ((long.Parse(lastsendmailtime)) <=long.Parse(DateTime.Now.AddHours(0-mailinterval).ToString("yyyyMMddHHmm")))
                 {
                     // The stamp is updated before sending, so a failed send still uses up the
                     // interval.
-                    lastsendmailtime = DateTime.Now.ToString("MMddHHmm");
+                    lastsendmailtime = DateTime.Now.ToString("yyyyMMddHHmm");
                     string all="";
                     for(int i = 0;i<dt.Rows.Count;i++)
                     {
@@ -244,17 +245,17 @@ namespace cn.edu.allarel.obvavel.iot.state
                     {
                     }
                 }            
-                // The text-alert limit works on the hour of day only, and the first call is seeded
-                // to the previous hour.
-                if (lastsendphonetime== "") lastsendphonetime = DateTime.Now.AddHours(-1).Hour.ToString();
+                // The text-alert limit works on whole hours, stamped yyyyMMddHH, and the first call
+                // is seeded to the previous hour.
+                if (lastsendphonetime== "") lastsendphonetime = DateTime.Now.AddHours(-1).ToString("yyyyMMddHH");
 
                 // After a send at hour 14, the next one is allowed once the previous hour reaches
                 // 14, that is, from 15:00.
-                if ((int.Parse(lastsendphonetime)) <= int.Parse(DateTime.Now.AddHours(-1).Hour.ToString()))
+                if ((long.Parse(lastsendphonetime)) <= long.Parse(DateTime.Now.AddHours(-1).ToString("yyyyMMddHH")))
                 {
                     // The stamp advances even when phoneflag is not "ON", so the hourly limit runs
                     // whether or not texts are enabled.
-                    lastsendphonetime = DateTime.Now.Hour.ToString();
+                    lastsendphonetime = DateTime.Now.ToString("yyyyMMddHH");
                     try
                     {
                         string messgage = "<b>" +
@@ -282,12 +283,12 @@ namespace cn.edu.allarel.obvavel.iot.state
         {
             bool flash=false;
             string[] telephones = telephone.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-            string sendUrl = "http://sms.106vip.com/sms.aspx?action=send";
+            string sendUrl = "https://sms.106vip.com/sms.aspx?action=send";
             sendUrl = sendUrl + "&userid=YOUR_USER_ID";
             sendUrl = sendUrl + "&account=YOUR_ACCOUNT";
             sendUrl = sendUrl + "&password=YOUR_PASSWORD";
-            sendUrl = sendUrl + "&mobile=" + telephone;
-            sendUrl = sendUrl + "&content=" + content;
+            sendUrl = sendUrl + "&mobile=" + Uri.EscapeDataString(telephone);
+            sendUrl = sendUrl + "&content=" + Uri.EscapeDataString(content);
             sendUrl = sendUrl + "&sendTime=";
             sendUrl = sendUrl + "&taskName=[BMM短信]";
             sendUrl = sendUrl + "&checkcontent=1";
@@ -304,15 +305,17 @@ namespace cn.edu.allarel.obvavel.iot.state
                 // Thirty minutes. The calling thread blocks on GetResponse for up to that long.
                 webReq.Timeout = 30 * 60 * 1000;//30min
                 //获取httpWebResponse
-                System.Net.WebResponse webRes = webReq.GetResponse();
-                //获取httpWebResponse的响应流
-                System.IO.Stream stream = webRes.GetResponseStream();
-                // Encoding.Default is the system ANSI code page, not UTF-8.
-                System.IO.StreamReader reader = new System.IO.StreamReader(stream, System.Text.Encoding.Default);
-                string[] statu = readxml(reader.ReadToEnd());
-                if (statu.Length != 0 && statu[0] == "Success")
+                using (System.Net.WebResponse webRes = webReq.GetResponse())
                 {
-                    flash = true;
+                    //获取httpWebResponse的响应流
+                    System.IO.Stream stream = webRes.GetResponseStream();
+                    // Encoding.Default is the system ANSI code page, not UTF-8.
+                    System.IO.StreamReader reader = new System.IO.StreamReader(stream, System.Text.Encoding.Default);
+                    string[] statu = readxml(reader.ReadToEnd());
+                    if (statu.Length != 0 && statu[0] == "Success")
+                    {
+                        flash = true;
+                    }
                 }
             }
             catch (Exception)

@@ -78,7 +78,10 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                                 num = totalRows;
 
                             if (totalRows < num)
+                            {
+                                sendBack.value = "NOT COMMAND 2";
                                 goto returnMess;
+                            }
 
                             DataTable lastData = frmMain.sQLUp.selectRow(num);
 
@@ -92,10 +95,13 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             String cmd = res["cmd"].ToString();
                             if (frmMain.g_commandsFrame.ContainsKey(cmd))
                             {
-                                frame = frmMain.g_commandsFrame[cmd];
+                                frame = frmMain.g_commandsFrame[cmd].Clone();
                             }
                             else
-                                return;
+                            {
+                                sendBack.value = "NOT COMMAND 2";
+                                goto returnMess;
+                            }
                             frame.dataRowToStruct(res);
                             JsonCommand2 jsonBack = new JsonCommand2();
                             jsonBack.command = "reAsk";
@@ -145,7 +151,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                                 String cmd = res["cmd"].ToString();
                                 if (frmMain.g_commandsFrame.ContainsKey(cmd))
                                 {
-                                    frame = frmMain.g_commandsFrame[cmd];
+                                    frame = frmMain.g_commandsFrame[cmd].Clone();
                                 }
                                 else
                                     continue;
@@ -189,6 +195,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             if (dt == null || dt.Rows.Count == 0)
                             {
                                 sendBack.value = "NOT COMMAND 2";
+                                goto returnMess;
                             }
                             int selectRow = 0;
                             if (totalRows < 10)
@@ -213,7 +220,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                                     frame = frmMain.g_commandsFrame[cmd];
                                 }
                                 else
-                                    return;
+                                    continue;
 
 
                                 jsonBack.time.Add(Convert.ToString(res[0]));

@@ -88,6 +88,11 @@ namespace AHL_IoT.Tests
             Assert.Equal(new object[] { "F3", "GW0001", "2", "3", "0", "0", "0", "0", "0", "0", "0", "0", DateTime.Now.ToString("yyyyMMdd") }, state.Rows[0].ItemArray);
             Assert.NotEqual("", myState.lastsendmailtime);
             Assert.True(program.Ui(() => ProgramFixture.Get<Button>(program.Realtime, "BtnSend").Enabled));
+
+            // A mail on the last day of last year does not hold back this year's.
+            myState.lastsendmailtime = new DateTime(DateTime.Now.Year - 1, 12, 31, 23, 59, 0).ToString("yyyyMMddHHmm");
+            program.SendToProgram(ProgramFixture.Imsi1, program.Frame(ProgramFixture.Imsi1, "nodetype2=84", "nodedata2=35", "upperbound2=30", "lowerbound2=10").structToByte());
+            Assert.StartsWith(DateTime.Now.ToString("yyyyMMdd"), myState.lastsendmailtime);
         }
 
         [Fact]

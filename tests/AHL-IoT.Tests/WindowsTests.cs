@@ -80,6 +80,20 @@ namespace AHL_IoT.Tests
             program.Ui(() => imsi.SelectedItem = ProgramFixture.Imsi2);
             Assert.Equal("21.2@1", this.history(history, "BtnNewFrm_Click"));
             Assert.Equal("21.2@1", this.history(history, "BtnNext_Click"));
+
+            // A frame of a second command layout replaces the rows of the first.
+            main.g_commandsFrame["GX"] = main.g_commandsFrame["GW"].Clone();
+            try
+            {
+                main.sQLUp.insertFrame(program.Frame(ProgramFixture.Imsi2, "cmd=GX", "mcuTemp=214"));
+                Assert.Equal("21.4@2", this.history(history, "BtnNewFrm_Click"));
+                Assert.Equal("21.2@1", this.history(history, "BtnPre_Click"));
+                Assert.Equal(107, program.Ui(() => ProgramFixture.Get<Control>(history, "FlowPanelHistory").Controls.Count));
+            }
+            finally
+            {
+                main.g_commandsFrame.Remove("GX");
+            }
         }
 
         [Fact]
@@ -106,6 +120,7 @@ namespace AHL_IoT.Tests
         [Fact]
         public void HistoryClearsTheDatabaseWhenConfirmed()
         {
+            main.sQLDown.deleteAll();
             store(ProgramFixture.Imsi1, 211);
             FrmHistoryData history = open<FrmHistoryData>("mnuHistoryData_Click", "frmHistoryData");
             MethodInfo clear = typeof(FrmHistoryData).GetMethod("BtnDeleteAll_Click", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -116,6 +131,12 @@ namespace AHL_IoT.Tests
 
             ProgramFixture.WaitFor(() => main.sQLUp.count() == 0);
             Assert.Equal(new object[] { "ALL" }, program.Ui(() => ProgramFixture.Get<ComboBox>(history, "ComboBoxSearchIMSI").Items.Cast<object>().ToArray()));
+
+            // With nothing left to show, the latest frame and the write find no frame.
+            program.Click(history, "BtnNewFrm_Click");
+            program.Click(history, "BtnWriteDown_Click");
+            Assert.Equal("写入失败，文本框中的数据有误", program.Ui(() => ProgramFixture.Get<StatusStrip>(main, "stbFrmMain").Items[0].Text));
+            Assert.Equal(0, main.sQLDown.count());
         }
 
         [Fact]
