@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using myControl;         // 自定义控件库
 
 namespace cn.edu.allarel.obvavel.iot.form
 {
@@ -97,7 +96,6 @@ namespace cn.edu.allarel.obvavel.iot.form
         private void BtnWriteDown_Click(object sender, EventArgs e)
         {
             string tmp;
-            string deviceId = "";       // 当前设备IMSI”区分不同设备“
 
             try
             {
@@ -108,10 +106,6 @@ namespace cn.edu.allarel.obvavel.iot.form
 
                 for (int i = 0; i < tmp0.Parameter.Count; i++)
                 {
-                    if (tmp0.Parameter[i].name.ToString() == "IMSI")
-                    {
-                        deviceId = dLibTextbox[i].Text.ToString();
-                    }
                     // currentTime is stamped with the time of the write, not with the text box
                     // contents.
                     if (tmp0.Parameter[i].name.ToString() == "currentTime")

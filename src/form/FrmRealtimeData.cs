@@ -190,8 +190,6 @@ namespace cn.edu.allarel.obvavel.iot.form
         /// <param name="tmpFrmStruct"></param>
         void Text_update(ref FrameData tmpFrmStruct,int i, ref int isDataOkFlag,ref int inTheCyc)
         {
-                DateTime temp = DateTime.Now;
-            TimeSpan middle = temp - end;
             frmMain.SetToolStripUserOperText("运行状态: 进入 Text_update()...");
 
             end = DateTime.Now;
@@ -266,13 +264,11 @@ namespace cn.edu.allarel.obvavel.iot.form
             
             string str = "";
             string timeSec = "";
-            string IMSI = string.Empty;
             byte[] buf = null;
-            int inTheCycl, i, Size;
+            int inTheCycl, i;
             int[] abnormalModule = new int[] { 0x47, 0x50, 0x54, 0x56 };//G,P,T,V
             int errSize;
             FrameData tmpFrmStruct = null;
-            DateTime start1970 = new DateTime(1970, 1, 1);
             errSize = 0;inTheCycl = 0;//在循环变量
             int curModuleCon = 0; //moudle conta
             bool readFailed = false;
@@ -309,7 +305,6 @@ namespace cn.edu.allarel.obvavel.iot.form
                         TextReAsk.ForeColor = Color.Green;
                     }
 
-                    Size = buf.Length;
                     // Subscribers get every buffer that was read, before its type is checked.
                     DeviceDataEvent?.Invoke(imsi, buf); //调用wsservices:UeData下的onMessage将收到的数据发送给其他客户端工具
 
@@ -389,11 +384,6 @@ namespace cn.edu.allarel.obvavel.iot.form
                             frmMain.SetToolStripUserOperText("运行状态: 向数据库写数据, 请等待...");
 
                             //如果所有的参数数据已经写到文本TextRecv，则将数据写入数据库
-                            string recvImsiList = "";
-                            foreach (var item in activedIMSI.Keys)
-                                recvImsiList += item + ",";
-                            recvImsiList.Remove(recvImsiList.Length - 1);
-
                             if (inTheCycl == tmpFrmStruct.Parameter.Count)
                             {
                                 inTheCycl = 0;

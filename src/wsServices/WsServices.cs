@@ -2,7 +2,6 @@ using cn.edu.allarel.obvavel.iot.data;
 using cn.edu.allarel.obvavel.iot.form;
 using cn.edu.allarel.obvavel.iot.json;
 using cn.edu.allarel.obvavel.iot.util;
-using MeterControl;
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -34,7 +33,6 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
 
         protected override void OnMessage(MessageEventArgs e)
         {
-            JsomTemp jsomBack = null;
             JsonCommand sendBack = new JsonCommand();
             JsonCommand receiveCommand = null;
             JavaScriptSerializer jsonUtil = null;
@@ -158,7 +156,6 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
 
                                 frame.dataRowToStruct(res);
 
-                                List<FrameData.ParameterInfo> temlist = frame.Clone().Parameter;
                                 Parameter.Add(frame.Clone().Parameter);
                             }
 
