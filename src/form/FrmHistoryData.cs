@@ -101,14 +101,14 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 // With no frame shown, the boxes are missing or empty, and this fails like bad
                 // text below.
-                tmp = dLibTextbox[0].Text.ToString();
+                tmp = dLibTextbox[0].Text;
                 FrameData tmp0 = frmMain.g_commandsFrame[tmp];
 
                 for (int i = 0; i < tmp0.Parameter.Count; i++)
                 {
                     // currentTime is stamped with the time of the write, not with the text box
                     // contents.
-                    if (tmp0.Parameter[i].name.ToString() == "currentTime")
+                    if (tmp0.Parameter[i].name == "currentTime")
                     {
                         System.DateTime unixstart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
                         ulong tmpTime = (ulong)(System.DateTime.Now.AddHours(+8) - unixstart).TotalSeconds;     // 获取是“UTC+8T”
@@ -116,7 +116,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     }
                     else if (tmp0.Parameter[i].name == "mcuTemp")
                     {
-                        string temp = dLibTextbox[i].Text.ToString();
+                        string temp = dLibTextbox[i].Text;
                         // This undoes the display format by removing the decimal point. For
                         // example "25.3" has Length 4, so the character at index 2 is removed,
                         // giving "253".
@@ -127,14 +127,14 @@ namespace cn.edu.allarel.obvavel.iot.form
                     else
                     {
                         // Array parameters store the text box string exactly as typed.
-                        if (tmp0.Parameter[i].type.ToString() == "byte[]")
+                        if (tmp0.Parameter[i].type == "byte[]")
                         {
                             tmp0.Parameter[i].value = "";
-                            tmp0.Parameter[i].value = dLibTextbox[i].Text.ToString();
+                            tmp0.Parameter[i].value = dLibTextbox[i].Text;
                         }
                         else
                         {
-                            tmp0.Parameter[i].value = dLibTextbox[i].Text.ToString();
+                            tmp0.Parameter[i].value = dLibTextbox[i].Text;
                         }
 
                     }
@@ -407,8 +407,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                         // with no time zone change.
                         DateTime unixStart = new DateTime(1970, 1, 1);
                         ulong tmpCalTime = Convert.ToUInt64(cdata.Parameter[i].value);
-                        Double rootTmpCal = Convert.ToDouble(tmpCalTime);
-                        TimeSpan timeSpan = TimeSpan.FromSeconds(rootTmpCal);//时间戳单位s
+                        TimeSpan timeSpan = TimeSpan.FromSeconds(tmpCalTime);//时间戳单位s
                         DateTime dt = unixStart.Add(timeSpan);
                         dLibTextbox[i].Text = dt.ToString();
                     }

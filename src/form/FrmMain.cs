@@ -130,7 +130,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                                 {
                                     // Entries are separated by ';'. A trailing ';' yields an empty
                                     // entry, which the length check below removes.
-                                    g_IMSI = n2.InnerText.ToString().Trim().Split(';');
+                                    g_IMSI = n2.InnerText.Trim().Split(';');
 
                                     List<string> listImsi = g_IMSI.ToList();
                                     for (int i = 0; i < listImsi.Count; i++)
@@ -269,7 +269,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     f = new FrameData();
                     // The list has the form "cmd,field1,field2". A name with no match in
                     // frame1 is left out of the frame.
-                    val = Regex.Split(g_ListCommandsField[i].ToString(), ",", RegexOptions.IgnoreCase);
+                    val = Regex.Split(g_ListCommandsField[i], ",", RegexOptions.IgnoreCase);
                     for (int k = 0; k < val.Count(); k++)
                     {
                         for (int j = 0; j < g_frmStruct1.Parameter.Count(); j++)
@@ -289,7 +289,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     }
                     // A repeated command element name makes Add throw. The outer catch then ends
                     // the process.
-                    g_commandsFrame.Add(g_ListCommands[i].ToString(),f);
+                    g_commandsFrame.Add(g_ListCommands[i],f);
                 }
                 #endregion
 

@@ -170,7 +170,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 if (frame.Parameter[i].name == "mcuTemp")
                 {
-                    string mcuTempvalue = dTextbox[i].Text.ToString();
+                    string mcuTempvalue = dTextbox[i].Text;
 
                     // Reverses the display format, so "25.3" becomes "253". A value typed without
                     // a dot, such as "25", is sent as 25, which displays as 2.5.
@@ -216,8 +216,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     DateTime timestamp = new DateTime(1970, 1, 1);
                         string tmpStr = tmpFrmStruct.Parameter[i].value;
                         ulong beijingTimes = Convert.ToUInt64(tmpStr);
-                        double timestampd = Convert.ToDouble(beijingTimes);
-                        TimeSpan times = TimeSpan.FromSeconds(timestampd);
+                        TimeSpan times = TimeSpan.FromSeconds(beijingTimes);
                         DateTime newtime = timestamp.Add(times);
 
 
@@ -235,7 +234,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     }
                     else if (tmpFrmStruct.Parameter[i].name == "signalPower")
                     {
-                        dTextbox[i].Text = tmpFrmStruct.Parameter[i].value.ToString();
+                        dTextbox[i].Text = tmpFrmStruct.Parameter[i].value;
 
                         // 信号强度显示在仪表盘上
                         string lightness = tmpFrmStruct.Parameter[i].value;
@@ -244,7 +243,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                     }
                     else
                     {
-                        dTextbox[i].Text = tmpFrmStruct.Parameter[i].value.ToString();
+                        dTextbox[i].Text = tmpFrmStruct.Parameter[i].value;
 
                        
                     }
@@ -348,8 +347,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                                     DateTime timestamp = new DateTime(1970, 1, 1);// 得到1970年的时间戳
                                     timeSec = tmpFrmStruct.Parameter[i].value;
                                     ulong beijingTimes = Convert.ToUInt64(timeSec);
-                                    double timestampd = Convert.ToDouble(beijingTimes);
-                                    TimeSpan times = TimeSpan.FromSeconds(timestampd);   // 把 beijingTimes 秒换算成天小时分秒
+                                    TimeSpan times = TimeSpan.FromSeconds(beijingTimes);   // 把 beijingTimes 秒换算成天小时分秒
                                     DateTime newtime = timestamp.Add(times);  // 得到日期-时间
 
                                     dTextbox[i].Text = newtime.ToString();
@@ -515,7 +513,7 @@ namespace cn.edu.allarel.obvavel.iot.form
 
             // The key is the frame type shown in the first box. A value not in g_commandsFrame
             // throws KeyNotFoundException.
-            FrameData commandFrmStruct = frmMain.g_commandsFrame[dTextbox[0].Text.ToString()];
+            FrameData commandFrmStruct = frmMain.g_commandsFrame[dTextbox[0].Text];
 
 
             frmMain.SetToolStripUserOperText("运行状态: 正在回发数据...");
@@ -523,8 +521,8 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 // The destination is the text of the box whose parameter is named IMSI. Without
                 // such a parameter mSend_IMSI stays empty.
-                if (commandFrmStruct.Parameter[i].name.ToString() == "IMSI") mSend_IMSI = dTextbox[i].Text.ToString();
-                if (commandFrmStruct.Parameter[i].name.ToString() == "currentTime")
+                if (commandFrmStruct.Parameter[i].name == "IMSI") mSend_IMSI = dTextbox[i].Text;
+                if (commandFrmStruct.Parameter[i].name == "currentTime")
                 {
                     // ToLocalTime treats the unspecified-kind 1970-01-01 as UTC, so the difference
                     // is UTC seconds since the epoch. Adding 8 hours gives the UTC+8 count that
@@ -537,20 +535,20 @@ namespace cn.edu.allarel.obvavel.iot.form
                 else if (commandFrmStruct.Parameter[i].name == "mcuTemp")
                 {   // 去掉小数点
 
-                    string mcuTempValue = dTextbox[i].Text.ToString();
+                    string mcuTempValue = dTextbox[i].Text;
 
                     mcuTempValue = mcuTempValue.Replace(".", "");
                     commandFrmStruct.Parameter[i].value = mcuTempValue;
                 }
                 else
                 {
-                    if (commandFrmStruct.Parameter[i].type.ToString() == "byte[]")
+                    if (commandFrmStruct.Parameter[i].type == "byte[]")
                     {
                         commandFrmStruct.Parameter[i].value = "";
-                        commandFrmStruct.Parameter[i].value = dTextbox[i].Text.ToString();
+                        commandFrmStruct.Parameter[i].value = dTextbox[i].Text;
                     }
                     else
-                        commandFrmStruct.Parameter[i].value = dTextbox[i].Text.ToString();
+                        commandFrmStruct.Parameter[i].value = dTextbox[i].Text;
                 }
             }
             

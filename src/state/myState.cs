@@ -70,8 +70,8 @@ namespace cn.edu.allarel.obvavel.iot.state
             command.szh_selectmaxdate();
             // The eight-digit day key means there is at most one State row per gateway per day.
             datetime = DateTime.Now.ToString("yyyyMMdd");
-            gatewayaddr = data.Parameter[23].value.ToString();
-            gatewayhardaddr = data.Parameter[26].value.ToString();
+            gatewayaddr = data.Parameter[23].value;
+            gatewayhardaddr = data.Parameter[26].value;
             
             // Node i's type code is at parameter 27 + 8i, so node 1 reads 27 and node 10 reads 99.
             for (int i = 0; i < 10; i++)
@@ -447,8 +447,8 @@ namespace cn.edu.allarel.obvavel.iot.state
                         int nodedata = int.Parse(dt.Rows[j][5].ToString());
                         // Bounds are scaled by 100 and the reading is not. An upper bound of 30
                         // becomes 3000.
-                        int nodemax = (int)(int.Parse(dt.Rows[j][3].ToString()) * 100);
-                        int nodemin = (int)(int.Parse(dt.Rows[j][4].ToString()) * 100);
+                        int nodemax = int.Parse(dt.Rows[j][3].ToString()) * 100;
+                        int nodemin = int.Parse(dt.Rows[j][4].ToString()) * 100;
                         if (nodedata >= nodemin && nodedata <= nodemax)
                         {
                         }

@@ -185,7 +185,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                     case "askHty"://请求历史数据
                         try
                         {
-                            string imsi = System.Convert.ToString(receiveCommand.value);
+                            string imsi = receiveCommand.value;
                             DataTable dt = frmMain.sQLUp.selectIMSI(imsi);
                             int totalRows = dt.Rows.Count;
                             
