@@ -95,26 +95,26 @@ namespace cn.edu.allarel.obvavel.iot.form
 
         private void BtnWriteDown_Click(object sender, EventArgs e)
         {
-            string tmp;
+            string cmd;
 
             try
             {
                 // With no frame shown, the boxes are missing or empty, and this fails like bad
                 // text below.
-                tmp = dLibTextbox[0].Text;
-                FrameData tmp0 = frmMain.g_commandsFrame[tmp];
+                cmd = dLibTextbox[0].Text;
+                FrameData commandFrmStruct = frmMain.g_commandsFrame[cmd];
 
-                for (int i = 0; i < tmp0.Parameter.Count; i++)
+                for (int i = 0; i < commandFrmStruct.Parameter.Count; i++)
                 {
                     // currentTime is stamped with the time of the write, not with the text box
                     // contents.
-                    if (tmp0.Parameter[i].name == "currentTime")
+                    if (commandFrmStruct.Parameter[i].name == "currentTime")
                     {
                         System.DateTime unixstart = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
                         ulong tmpTime = (ulong)(System.DateTime.Now.AddHours(+8) - unixstart).TotalSeconds;     // 获取是“UTC+8T”
-                        tmp0.Parameter[i].value = tmpTime.ToString();
+                        commandFrmStruct.Parameter[i].value = tmpTime.ToString();
                     }
-                    else if (tmp0.Parameter[i].name == "mcuTemp")
+                    else if (commandFrmStruct.Parameter[i].name == "mcuTemp")
                     {
                         string temp = dLibTextbox[i].Text;
                         // This undoes the display format by removing the decimal point. For
@@ -122,24 +122,24 @@ namespace cn.edu.allarel.obvavel.iot.form
                         // giving "253".
                         temp = temp.Remove(temp.Length - 2, 1);
 
-                        tmp0.Parameter[i].value = temp;
+                        commandFrmStruct.Parameter[i].value = temp;
                     }
                     else
                     {
                         // Array parameters store the text box string exactly as typed.
-                        if (tmp0.Parameter[i].type == "byte[]")
+                        if (commandFrmStruct.Parameter[i].type == "byte[]")
                         {
-                            tmp0.Parameter[i].value = "";
-                            tmp0.Parameter[i].value = dLibTextbox[i].Text;
+                            commandFrmStruct.Parameter[i].value = "";
+                            commandFrmStruct.Parameter[i].value = dLibTextbox[i].Text;
                         }
                         else
                         {
-                            tmp0.Parameter[i].value = dLibTextbox[i].Text;
+                            commandFrmStruct.Parameter[i].value = dLibTextbox[i].Text;
                         }
 
                     }
                 }
-                frmMain.sQLDown.insertFrame(tmp0);
+                frmMain.sQLDown.insertFrame(commandFrmStruct);
             }
             catch
             {
@@ -157,12 +157,12 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 // The IMSI is read before the delete, because the reload below no longer holds
                 // this row.
-                string ID = dt.Rows[rowCount - 1]["IMSI"].ToString().Trim();    // 获取删改记录的“IMSI”
+                string imsi = dt.Rows[rowCount - 1]["IMSI"].ToString().Trim();    // 获取删改记录的“IMSI”
                 frmMain.sQLUp.deleteRow(Convert.ToInt32(dt.Rows[rowCount - 1]["ID"]));        // 从数据库删啦
                 if (ComboBoxSearchIMSI.SelectedItem != null && ComboBoxSearchIMSI.SelectedItem.ToString() == "ALL")
                     dt = frmMain.sQLUp.select();
                 else
-                    dt = frmMain.sQLUp.selectNeed("IMSI", ID);           // 更新历史 记录数据
+                    dt = frmMain.sQLUp.selectNeed("IMSI", imsi);           // 更新历史 记录数据
 
                 // If the deleted row was the last one, step back so the position points at the new
                 // last row.
@@ -173,10 +173,10 @@ namespace cn.edu.allarel.obvavel.iot.form
                 // Once no rows are left for this IMSI, its entry is taken out of the filter list,
                 // with the filter handler off: Mono raises SelectedIndexChanged on removing the
                 // selected item, and Windows does not.
-                DataTable D = frmMain.sQLUp.selectNeed("IMSI", ID);
+                DataTable imsiRows = frmMain.sQLUp.selectNeed("IMSI", imsi);
                 ComboBoxSearchIMSI.SelectedIndexChanged -= new EventHandler(ComboBoxSearchIMSISelectedIndexChanged);
-                if (D.Rows.Count == 0)
-                    ComboBoxSearchIMSI.Items.Remove(ID);
+                if (imsiRows.Rows.Count == 0)
+                    ComboBoxSearchIMSI.Items.Remove(imsi);
                 ComboBoxSearchIMSI.SelectedIndexChanged += new EventHandler(ComboBoxSearchIMSISelectedIndexChanged);
 
                 // rowCountSum is reloaded as the row count of dt, the rows now browsed.
@@ -408,8 +408,8 @@ namespace cn.edu.allarel.obvavel.iot.form
                         DateTime unixStart = new DateTime(1970, 1, 1);
                         ulong tmpCalTime = Convert.ToUInt64(cdata.Parameter[i].value);
                         TimeSpan timeSpan = TimeSpan.FromSeconds(tmpCalTime);//时间戳单位s
-                        DateTime dt = unixStart.Add(timeSpan);
-                        dLibTextbox[i].Text = dt.ToString();
+                        DateTime time = unixStart.Add(timeSpan);
+                        dLibTextbox[i].Text = time.ToString();
                     }
                     else
                     {

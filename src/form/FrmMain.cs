@@ -90,7 +90,7 @@ namespace cn.edu.allarel.obvavel.iot.form
         {
             try
             {
-                string strSection = "", strKey = "", strText = "", strNumber = "";
+                string strType = "", strName = "", strOtherName = "", strWr = "";
                 g_TimeSec = 0;
                 // The designer enables the timer. It stays off until the tables and command frames
                 // below are built, so the tick cannot refresh against a half-loaded layout.
@@ -177,18 +177,18 @@ namespace cn.edu.allarel.obvavel.iot.form
                                                     // field without one of them reuses the previous
                                                     // field's value.
                                                     if (n5.Name == "name")
-                                                        strKey = n5.InnerText;
+                                                        strName = n5.InnerText;
                                                     else if (n5.Name == "type")
-                                                        strSection = n5.InnerText;
+                                                        strType = n5.InnerText;
                                                     else if (n5.Name == "otherName")
-                                                        strText = n5.InnerText;
+                                                        strOtherName = n5.InnerText;
                                                     else if (n5.Name == "wr")
                                                     {
                                                         // A field is added only when "wr" is reached, so
                                                         // "wr" must come after the other three in each field
                                                         // element.
-                                                        strNumber = n5.InnerText;
-                                                        g_frmStruct0.addParameter(strSection, strKey, strText, strNumber);
+                                                        strWr = n5.InnerText;
+                                                        g_frmStruct0.addParameter(strType, strName, strOtherName, strWr);
                                                     }
                                                 }
                                             }
@@ -200,15 +200,15 @@ namespace cn.edu.allarel.obvavel.iot.form
                                                 foreach (XmlNode n5 in n4.ChildNodes)
                                                 {
                                                     if (n5.Name == "name")
-                                                        strKey = n5.InnerText;
+                                                        strName = n5.InnerText;
                                                     else if (n5.Name == "type")
-                                                        strSection = n5.InnerText;
+                                                        strType = n5.InnerText;
                                                     else if (n5.Name == "otherName")
-                                                        strText = n5.InnerText;
+                                                        strOtherName = n5.InnerText;
                                                     else if (n5.Name == "wr")
                                                     {
-                                                        strNumber = n5.InnerText;
-                                                        g_frmStruct1.addParameter(strSection, strKey, strText, strNumber);
+                                                        strWr = n5.InnerText;
+                                                        g_frmStruct1.addParameter(strType, strName, strOtherName, strWr);
                                                     }
                                                 }
                                             }
@@ -278,11 +278,11 @@ namespace cn.edu.allarel.obvavel.iot.form
                             // of the command's list, not frame1's order.
                             if (val[k] == g_frmStruct1.Parameter[j].name)
                             {
-                                strKey = g_frmStruct1.Parameter[j].name;
-                                strSection = g_frmStruct1.Parameter[j].type;
-                                strText = g_frmStruct1.Parameter[j].otherName;
-                                strNumber = g_frmStruct1.Parameter[j].wr;
-                                f.addParameter(strSection, strKey, strText, strNumber);
+                                strName = g_frmStruct1.Parameter[j].name;
+                                strType = g_frmStruct1.Parameter[j].type;
+                                strOtherName = g_frmStruct1.Parameter[j].otherName;
+                                strWr = g_frmStruct1.Parameter[j].wr;
+                                f.addParameter(strType, strName, strOtherName, strWr);
                                 break;
                             }
                         }

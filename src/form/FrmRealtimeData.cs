@@ -237,8 +237,8 @@ namespace cn.edu.allarel.obvavel.iot.form
                         dTextbox[i].Text = tmpFrmStruct.Parameter[i].value;
 
                         // 信号强度显示在仪表盘上
-                        string lightness = tmpFrmStruct.Parameter[i].value;
-                        ucMeter1.Value = Convert.ToDecimal(lightness);
+                        string signalPower = tmpFrmStruct.Parameter[i].value;
+                        ucMeter1.Value = Convert.ToDecimal(signalPower);
                         ucMeter1.Refresh();
                     }
                     else
@@ -265,7 +265,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             string timeSec = "";
             byte[] buf = null;
             int inTheCycl, i;
-            int[] abnormalModule = new int[] { 0x47, 0x50, 0x54, 0x56 };//G,P,T,V
+            int[] moduleTypes = new int[] { 0x47, 0x50, 0x54, 0x56 };//G,P,T,V
             int errSize;
             FrameData tmpFrmStruct = null;
             errSize = 0;inTheCycl = 0;//在循环变量
@@ -388,19 +388,19 @@ namespace cn.edu.allarel.obvavel.iot.form
                                 // update@2019-11-01 for detect whether include at least one of moudules or currentTime and rsranValue
                                 for (int ijk = 27; ijk < tmpFrmStruct.Parameter.Count; ijk = ijk + 8)
                                 {
-                                    for (int idx = 0; idx < abnormalModule.Length; idx++)
+                                    for (int idx = 0; idx < moduleTypes.Length; idx++)
                                     {
-                                        if (int.Parse(tmpFrmStruct.Parameter[ijk].value) == abnormalModule[idx])
+                                        if (int.Parse(tmpFrmStruct.Parameter[ijk].value) == moduleTypes[idx])
                                         {
                                             curModuleCon = curModuleCon + 1;
-                                            double isNormal = double.Parse( tmpFrmStruct.Parameter[ijk + 3].value );
+                                            double nodeData = double.Parse( tmpFrmStruct.Parameter[ijk + 3].value );
                                             double maxNormal = double.Parse(tmpFrmStruct.Parameter[ijk + 4].value);
                                             double minNormal = double.Parse(tmpFrmStruct.Parameter[ijk + 5].value);
 
                                             // A reading counts as abnormal outside half the
                                             // minimum to twice the maximum. With max 40 and min 10
                                             // the accepted band is 5 to 80.
-                                            if (isNormal > (maxNormal * 2) || isNormal < minNormal * 0.5)
+                                            if (nodeData > (maxNormal * 2) || nodeData < minNormal * 0.5)
                                             {
                                                 errSize = errSize + 1;
                                             }
@@ -411,7 +411,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                                             // test above. With max 40, a reading of 80.4 fails the
                                             // first test (80.4 > 80) but passes this one (80 is
                                             // not > 80), so errSize rises by only 1.
-                                            if (Convert.ToInt32( isNormal)> Convert.ToInt32(maxNormal*2) || Convert.ToInt32( isNormal) < Convert.ToInt32(minNormal * 0.5))
+                                            if (Convert.ToInt32( nodeData)> Convert.ToInt32(maxNormal*2) || Convert.ToInt32( nodeData) < Convert.ToInt32(minNormal * 0.5))
                                             {
                                                 errSize = errSize + 1;
                                             }

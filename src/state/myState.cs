@@ -88,10 +88,10 @@ namespace cn.edu.allarel.obvavel.iot.state
             // makes double.Parse throw before anything is written.
             for (int i = 0; i < 10; i++)
             {
-                int maxaddress = i * 8 + 30;
-                double nodedata = double.Parse(data.Parameter[maxaddress].value);
-                double nodemax = double.Parse(data.Parameter[maxaddress+1].value);
-                double nodemin = double.Parse(data.Parameter[maxaddress + 2].value);                
+                int dataaddress = i * 8 + 30;
+                double nodedata = double.Parse(data.Parameter[dataaddress].value);
+                double nodemax = double.Parse(data.Parameter[dataaddress+1].value);
+                double nodemin = double.Parse(data.Parameter[dataaddress + 2].value);                
                 NodeState[i] = "1";
                 // State codes are 0 (reading at or below 0.01), 2 (inside [min, max] inclusive)
                 // and 3 (outside it). For example, min 10 and max 30 give 2 for 25.3 and 3 for 35.
@@ -158,10 +158,10 @@ namespace cn.edu.allarel.obvavel.iot.state
             {
                 if (NodeState[i] == "3")
                 {
-                    int maxaddress = i * 8 + 30;
-                    String nodedata = data.Parameter[maxaddress].value;
-                    String nodemax = data.Parameter[maxaddress + 1].value;
-                    String nodemin = data.Parameter[maxaddress + 2].value;
+                    int dataaddress = i * 8 + 30;
+                    String nodedata = data.Parameter[dataaddress].value;
+                    String nodemax = data.Parameter[dataaddress + 1].value;
+                    String nodemin = data.Parameter[dataaddress + 2].value;
                     NodeWarnings.Append("Node:Node" + (i + 1) + "<br>NodeType:" + NodeCharType[i] + "<br>Current Data:" + WebUtility.HtmlEncode(nodedata) + "<br>Max Data:"+ WebUtility.HtmlEncode(nodemax) + "<br>Min Data:" + WebUtility.HtmlEncode(nodemin) + "<br>");
                     flash = true;
                 }
@@ -399,10 +399,10 @@ namespace cn.edu.allarel.obvavel.iot.state
                         }
                         else
                         {
-                            string strBarCode = dt.Rows[j][0].ToString();//第一步获取的原时间为20140916051226格式
+                            string strTime = dt.Rows[j][0].ToString();//第一步获取的原时间为20140916051226格式
                             // This needs at least 12 characters, otherwise Substring throws. A
                             // 14-digit time becomes "yyyy-MM-dd HH:mm:ss" form.
-                            string sNewDateTime = strBarCode.Substring(0, 4) + "-" + strBarCode.Substring(4, 2) + "-" + strBarCode.Substring(6, 2) + " " + strBarCode.Substring(8, 2) + ":" + strBarCode.Substring(10, 2) + ":" + strBarCode.Substring(12, strBarCode.Length - 12);
+                            string sNewDateTime = strTime.Substring(0, 4) + "-" + strTime.Substring(4, 2) + "-" + strTime.Substring(6, 2) + " " + strTime.Substring(8, 2) + ":" + strTime.Substring(10, 2) + ":" + strTime.Substring(12, strTime.Length - 12);
                             str = str + "Warning" + count +
                                 ", Gateway" + WebUtility.HtmlEncode(dt.Rows[j][6]?.ToString()) + "Node";
                             str = str + i + ", " + WebUtility.HtmlEncode(sNewDateTime) +
@@ -454,8 +454,8 @@ namespace cn.edu.allarel.obvavel.iot.state
                         }
                         else
                         {
-                            string strBarCode = dt.Rows[j][0].ToString();//第一步获取的原时间为20140916051226格式
-                            string sNewDateTime = strBarCode.Substring(0, 4) + "-" + strBarCode.Substring(4, 2) + "-" + strBarCode.Substring(6, 2) + " " + strBarCode.Substring(8, 2) + ":" + strBarCode.Substring(10, 2) + ":" + strBarCode.Substring(12, strBarCode.Length - 12);
+                            string strTime = dt.Rows[j][0].ToString();//第一步获取的原时间为20140916051226格式
+                            string sNewDateTime = strTime.Substring(0, 4) + "-" + strTime.Substring(4, 2) + "-" + strTime.Substring(6, 2) + " " + strTime.Substring(8, 2) + ":" + strTime.Substring(10, 2) + ":" + strTime.Substring(12, strTime.Length - 12);
                             str = str + "Warning" + count +
                                 ", Gateway" + dt.Rows[j][6] + "  Node";
                             str = str + i + ",  " + sNewDateTime + 
