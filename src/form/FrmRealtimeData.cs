@@ -472,7 +472,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                 BtnSend.Enabled = true;
                 // Opens the reply window. The 1-second timer counts replyTime down and keeps
                 // BtnSend enabled while it is above 0 and some IMSI is still active.
-                replyTime = 30;
+                replyTime = (long)MaxTime;
 
                 frmMain.SetToolStripUserOperText("运行状态: 数据解析完成");
             }
@@ -640,8 +640,8 @@ namespace cn.edu.allarel.obvavel.iot.form
             try
             {
 
-                // replyTime is -1 when idle and 30 right after a parsed frame. On reaching 0 it is
-                // forced back to -1, so the "cannot reply" notice shows once per window.
+                // replyTime is -1 when idle and MaxTime right after a parsed frame. On reaching 0 it
+                // is forced back to -1, so the "cannot reply" notice shows once per window.
                 replyTime--;
                 if (replyTime > 0 && activedIMSI.Count != 0)
                 {
@@ -899,7 +899,7 @@ namespace cn.edu.allarel.obvavel.iot.form
             {
                 // The server must be stopped before Environment.Exit, which ends the process and
                 // does not return.
-                WsServer.RemoveWebSocketService("/wsServices");
+                WsServer.RemoveWebSocketService(frmMain.g_wsDirection);
                 WsServer.Stop();
                 Environment.Exit(0);
                 this.Dispose();
