@@ -199,9 +199,9 @@ namespace cn.edu.allarel.obvavel.iot.form
             // Strips fractional seconds from the TimeSpan text: "01:02:03.4567" becomes
             // "01:02:03", and "1.01:02:03.45" becomes "1.01:02:03". Only a dot followed by digits
             // up to the end matches.
-            string patten = @"\.\d+$";
-            string strRuningTime = Regex.Replace(runningTime.ToString(), patten, string.Empty);
-            runningTime = TimeSpan.Parse(strRuningTime);
+            string pattern = @"\.\d+$";
+            string strRunningTime = Regex.Replace(runningTime.ToString(), pattern, string.Empty);
+            runningTime = TimeSpan.Parse(strRunningTime);
             TextRunning.Text = runningTime.ToString();
 
             i = 0;
@@ -450,7 +450,7 @@ namespace cn.edu.allarel.obvavel.iot.form
                                     TextReAsk.Refresh();
                                     TextReAsk.Text = result2;
 
-                                    new cn.edu.allarel.obvavel.iot.state.myState().Deealjson(tmpFrmStruct);
+                                    new cn.edu.allarel.obvavel.iot.state.myState().Dealjson(tmpFrmStruct);
 
                                     SetTaskAtFixedTime();
                                 }

@@ -55,7 +55,7 @@ namespace cn.edu.allarel.obvavel.iot.json
     /// <summary>
     /// Query command with a time range, gateway and node.
     /// </summary>
-    public class JsomTemp
+    public class JsonTemp
     {
         public string command { get; set; }
         public string source { get; set; }

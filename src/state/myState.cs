@@ -59,7 +59,7 @@ namespace cn.edu.allarel.obvavel.iot.state
         /// to 104.
         /// </summary>
         [Obsolete]
-        public void Deealjson(FrameData data)
+        public void Dealjson(FrameData data)
         {            
             StringBuilder NodeWarnings = new StringBuilder();
             bool flash = false;
@@ -258,7 +258,7 @@ namespace cn.edu.allarel.obvavel.iot.state
                     lastsendphonetime = DateTime.Now.ToString("yyyyMMddHH");
                     try
                     {
-                        string messgage = "<b>" +
+                        string message = "<b>" +
                             DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") +
                             "\nThe Lastestwarning Node:Gateway" +
                             gatewayhardaddr + "<br>Floor:" +
@@ -266,7 +266,7 @@ namespace cn.edu.allarel.obvavel.iot.state
                             NodeWarnings +
                             "【Site Warning】";
                         // Only the exact string "ON" enables texts.
-                        if (phoneflag=="ON") SendMessage(telephone, messgage);
+                        if (phoneflag=="ON") SendMessage(telephone, message);
                     }
                     catch(Exception)
                     {

@@ -23,7 +23,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
 
         public FrmRealtimeData frmRealData;       //接收实时数据的窗口
 
-        private showInfor showMesssge;
+        private showInfor showMessage;
 
         public string restr = "";
 
@@ -48,12 +48,12 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                 receiveCommand = jsonUtil.Deserialize<JsonCommand>(e.Data);
 
                 String source = receiveCommand.source;
-                if (showMesssge == null)
+                if (showMessage == null)
                 {
                     frmRealData = FrmRealtimeData.getInstance();
-                    showMesssge += new showInfor(frmRealData.showMessage);
+                    showMessage += new showInfor(frmRealData.showMessage);
                 }
-                showMesssge(e.Data, "TextAsk", source);
+                showMessage(e.Data, "TextAsk", source);
             }
             catch
             {
@@ -112,13 +112,13 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             String sourceString = receiveCommand.source;
                             Send(sendStr);
 
-                            if (showMesssge == null)
+                            if (showMessage == null)
                             {
                                 frmRealData = FrmRealtimeData.getInstance();
-                                showMesssge += new showInfor(frmRealData.showMessage);
+                                showMessage += new showInfor(frmRealData.showMessage);
                             }
 
-                            showMesssge(sendStr, "TextResponse", sourceString);
+                            showMessage(sendStr, "TextResponse", sourceString);
                         }
                         catch
                         {
@@ -168,12 +168,12 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             String sendStr = jsonUtil.Serialize(jsonBack);
                             String sourceString = receiveCommand.source;
                             Send(sendStr);
-                            if (showMesssge == null)
+                            if (showMessage == null)
                             {
                                 frmRealData = FrmRealtimeData.getInstance();
-                                showMesssge += new showInfor(frmRealData.showMessage);
+                                showMessage += new showInfor(frmRealData.showMessage);
                             }
-                            showMesssge(sendStr, "TextResponse", sourceString);
+                            showMessage(sendStr, "TextResponse", sourceString);
                             
                         }
                         catch
@@ -228,12 +228,12 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             String sendStr = jsonUtil.Serialize(jsonBack);
                             String sourceString = receiveCommand.source;
                             Send(sendStr);
-                            if (showMesssge == null)
+                            if (showMessage == null)
                             {
                                 frmRealData = FrmRealtimeData.getInstance();
-                                showMesssge += new showInfor(frmRealData.showMessage);
+                                showMessage += new showInfor(frmRealData.showMessage);
                             }
-                            showMesssge(sendStr, "TextResponse", sourceString);
+                            showMessage(sendStr, "TextResponse", sourceString);
 
                         }
                         catch
@@ -262,12 +262,12 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
                             String sendStr = jsonUtil.Serialize(jsonBack);
                             String sourceString = receiveCommand.source;
                             Send(sendStr);
-                            if (showMesssge == null)
+                            if (showMessage == null)
                             {
                                 frmRealData = FrmRealtimeData.getInstance();
-                                showMesssge += new showInfor(frmRealData.showMessage);
+                                showMessage += new showInfor(frmRealData.showMessage);
                             }
-                            showMesssge(sendStr, "TextResponse", sourceString);
+                            showMessage(sendStr, "TextResponse", sourceString);
 
                         }
                         catch
