@@ -156,7 +156,7 @@ namespace cn.edu.allarel.obvavel.iot.wsServices
 
                                 frame.dataRowToStruct(res);
 
-                                Parameter.Add(frame.Clone().Parameter);
+                                Parameter.Add(frame.Parameter);
                             }
 
                             jsonBack.dataResult = Parameter;
